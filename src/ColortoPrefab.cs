@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[System.Serializable]
+public class ColortoPrefab
+{
+    public Color color;
+    public GameObject prefab;
+}
