@@ -112,6 +112,8 @@ public class BH_Movement : MonoBehaviour
             Invoke("removeBomb",1.9f);
              bombSound.Play();
              GameManager.Bombs -=1;
+             GameManager.bombsNum++;
+             GameManager.bombUsed = true;
              shake.CamShake();
             switch(playerCheck){
                 

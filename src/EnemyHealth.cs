@@ -45,7 +45,10 @@ public class EnemyHealth : MonoBehaviour
     {
         scoreManage = GameObject.Find("ScoreManager").GetComponent<ScoreManager>();
         audioManage = GameObject.Find("AudioManager").GetComponent<AudioManager>();
-        swordHitbox = GameObject.Find("player2").GetComponent<RemedSword>();
+        if (GameObject.Find("player2") != null)
+        {
+            swordHitbox = GameObject.Find("player2").GetComponent<RemedSword>();
+        }
         switch (enemyNum) {
             case 1:
                 if (GameManager.difficulty == 1) {

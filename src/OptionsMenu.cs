@@ -30,6 +30,7 @@ public class OptionsMenu : MonoBehaviour
     {
         animationPlayer = GetComponent<Animator>();
         GameManager.starterLives = PlayerPrefs.GetInt("startedLives", 2);
+        GameManager.starterBombs = PlayerPrefs.GetInt("startedBombs", 3);
         GameManager.displayFps = PlayerPrefs.GetInt("fpsOption", 1); // will be 0 or 1
         GameManager.displayVer = PlayerPrefs.GetInt("verOption", 1);
 
@@ -166,28 +167,28 @@ public class OptionsMenu : MonoBehaviour
     public void zeroBombs()
     {
         GameManager.starterBombs = 0;
-        GameManager.Lives = GameManager.starterBombs;
+        GameManager.Bombs = GameManager.starterBombs;
         PlayerPrefs.SetInt("startedBombs", GameManager.starterBombs);
     }
 
     public void oneBombs()
     {
         GameManager.starterBombs = 1;
-        GameManager.Lives = GameManager.starterBombs;
+        GameManager.Bombs = GameManager.starterBombs;
         PlayerPrefs.SetInt("startedBombs", GameManager.starterBombs);
     }
 
     public void twoBombs()
     {
         GameManager.starterBombs = 2;
-        GameManager.Lives = GameManager.starterBombs;
+        GameManager.Bombs = GameManager.starterBombs;
         PlayerPrefs.SetInt("startedBombs", GameManager.starterBombs);
     }
 
     public void threeBombs()
     {
         GameManager.starterBombs = 3;
-        GameManager.Lives = GameManager.starterBombs;
+        GameManager.Bombs = GameManager.starterBombs;
         PlayerPrefs.SetInt("startedBombs", GameManager.starterBombs);
     }
 

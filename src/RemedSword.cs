@@ -54,6 +54,7 @@ public class RemedSword : MonoBehaviour
     void Start()
     {
         attackArea = this.transform.GetChild(0).gameObject;
+        attackHitbox = attackArea.GetComponent<AttackArea>();
     }
 
     // Update is called once per frame
@@ -149,6 +150,8 @@ public class RemedSword : MonoBehaviour
         bombSound.Play();
         shake.CamShake();
         GameManager.Bombs--;
+        GameManager.bombsNum++;
+        GameManager.bombUsed = true;
         bombEffect.SetActive(true);
     }
     private void disableBomb()

@@ -1,0 +1,101 @@
+// Stand-in for Unity's UI package, TextMeshPro and the EventSystem (not Unity's code): widgets draw
+// nothing and keep the state the scripts set so that it can be read back.
+using System;
+using System.Collections.Generic;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.Events
+{
+    public class UnityEvent
+    {
+        readonly List<Action> listeners = new List<Action>();
+        public void AddListener(Action call) { listeners.Add(call); }
+        public void RemoveAllListeners() { listeners.Clear(); }
+        public void Invoke() { foreach (Action a in listeners.ToArray()) a(); }
+    }
+    public class UnityEvent<T>
+    {
+        readonly List<Action<T>> listeners = new List<Action<T>>();
+        public void AddListener(Action<T> call) { listeners.Add(call); }
+        public void Invoke(T value) { foreach (Action<T> a in listeners.ToArray()) a(value); }
+    }
+}
+
+namespace UnityEngine.UI
+{
+    public class Graphic : Behaviour { public Color color = Color.white; }
+    public class Image : Graphic { public Sprite sprite; public float fillAmount = 1f; }
+    public class RawImage : Graphic { public Texture texture; public Rect uvRect = new Rect(0, 0, 1, 1); }
+    public class Text : Graphic { public string text = ""; public int fontSize = 14; }
+
+    public class Selectable : Behaviour
+    {
+        public bool interactable = true;
+        public void Select()
+        {
+            if (EventSystem.current != null) EventSystem.current.SetSelectedGameObject(gameObject);
+        }
+    }
+
+    public class Button : Selectable
+    {
+        public class ButtonClickedEvent : Events.UnityEvent { }
+        public ButtonClickedEvent onClick = new ButtonClickedEvent();
+    }
+
+    public class Toggle : Selectable
+    {
+        public bool isOn;
+    }
+
+    public class Slider : Selectable
+    {
+        float _value;
+        public float minValue = 0f, maxValue = 1f;
+        public bool wholeNumbers;
+        public Events.UnityEvent<float> onValueChanged = new Events.UnityEvent<float>();
+        public float value
+        {
+            get { return _value; }
+            set
+            {
+                float v = Mathf.Clamp(value, minValue, maxValue);
+                if (wholeNumbers) v = Mathf.Round(v);
+                if (v == _value) return;
+                _value = v;
+                onValueChanged.Invoke(v);
+            }
+        }
+    }
+
+    public class InputField : Selectable
+    {
+        public string text = "";
+    }
+}
+
+namespace UnityEngine.EventSystems
+{
+    public class EventSystem : Behaviour
+    {
+        public static EventSystem current { get; set; }
+        public GameObject firstSelectedGameObject;
+        GameObject selected;
+        public GameObject currentSelectedGameObject { get { return selected == null ? null : selected; } }
+        public void SetSelectedGameObject(GameObject selected) { this.selected = selected; }
+        void OnEnable() { current = this; }
+        void OnDisable() { if (current == this) current = null; }
+    }
+}
+
+namespace TMPro
+{
+    public class TMP_Text : UnityEngine.UI.Graphic
+    {
+        public string text = "";
+        public float fontSize = 36f;
+    }
+    public class TextMeshProUGUI : TMP_Text { }
+    public class TextMeshPro : TMP_Text { }
+    public class TMP_InputField : UnityEngine.UI.Selectable { public string text = ""; }
+}
