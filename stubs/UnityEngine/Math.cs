@@ -117,7 +117,7 @@ namespace UnityEngine
             }
             set { this = Euler(value); }
         }
-        static float Wrap(float a) { a %= 360f; if (a < 0) a += 360f; return a >= 359.9999f ? 0f : a; }
+        static float Wrap(float a) { a %= 360f; if (a < 0) a += 360f; return (a >= 359.9999f ? 0f : a) + 0f; }
         public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
         public static Quaternion FromToRotation(Vector3 from, Vector3 to)
         {

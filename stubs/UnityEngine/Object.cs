@@ -77,9 +77,9 @@ namespace UnityEngine
             {
                 if (_enabled == value) return;
                 _enabled = value;
-                if (go == null || !go.live || !go.activeInHierarchy) return;
+                if (go == null || !go.live || !go.activeInHierarchy || Engine.loadDepth > 0) return;
                 if (value) { Engine.Awake(this); Engine.Send(this, "OnEnable"); }
-                else Engine.Send(this, "OnDisable");
+                else if (awoken) Engine.Send(this, "OnDisable");
             }
         }
         public bool isActiveAndEnabled { get { return _enabled && go.activeInHierarchy; } }
