@@ -29,7 +29,7 @@ public class NormalDoor : MonoBehaviour
         }
         if(collision.gameObject.name == "player2")
         {
-            if (RemedOnly == true)
+            if (DeciroOnly == true)
             {
                 print("nothing");
                 return;
