@@ -21,7 +21,8 @@ namespace UnityEngine
         static readonly HashSet<KeyCode> pressing = new HashSet<KeyCode>(), releasing = new HashSet<KeyCode>();
         static Dictionary<string, List<KeyCode>> buttons;
 
-        internal static void Press(KeyCode k) { pressing.Add(k); releasing.Remove(k); }
+        // A key let go and pressed again before the next frame is pressed anew.
+        internal static void Press(KeyCode k) { if (releasing.Remove(k)) held.Remove(k); pressing.Add(k); }
         internal static void Release(KeyCode k) { releasing.Add(k); pressing.Remove(k); }
         internal static void BeginFrame()
         {
