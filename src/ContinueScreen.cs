@@ -80,6 +80,7 @@ public class ContinueScreen : MonoBehaviour
 
     public void showScreen()
     {
+        isOn = true;
         continueScreen.SetActive(true);
     }
 

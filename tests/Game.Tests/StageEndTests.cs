@@ -1,0 +1,216 @@
+using System.Reflection;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class StageEndTests
+{
+    static string Text(object owner, string field) { return Host.Get<TMP_Text>(owner, field).text; }
+
+    // A stage that has been played: the kept managers and its LevelInfo, their Start long past.
+    static void Stage(string stage)
+    {
+        Scenes.Begin("S1D_main");
+        Host.Build(() =>
+        {
+            Scenes.Managers().tag = "Manager";
+            Scenes.Make<LevelInfo>("LevelInfo").stageName = stage;
+        });
+        Host.Frame();
+    }
+
+    // The stage-clear screen, shown by the end dialogue.
+    static StagecompleteUi Clear()
+    {
+        StagecompleteUi ui = null;
+        Host.Build(() =>
+        {
+            ui = Scenes.Make<StagecompleteUi>("StageClear");
+            foreach (string f in new[] { "pBonus", "sBonus", "gBonus", "penalty", "stageLabel" }) Host.Set(ui, f, Scenes.Text(f));
+            foreach (string f in new[] { "perfectRound", "panel" }) Host.Set(ui, f, Scenes.Panel(f));
+            foreach (string f in new[] { "prSound", "soundEffect" }) Host.Set(ui, f, Scenes.Sound(f));
+            ui.bonusRewards = Scenes.Make<BonusRewards>("BonusRewards");
+            foreach (FieldInfo f in typeof(BonusRewards).GetFields()) f.SetValue(ui.bonusRewards, Scenes.Panel(f.Name));
+        });
+        return ui;
+    }
+
+    [Fact]
+    public void J18_StageComplete_bonuses_rewards_and_next_stage()
+    {
+        Stage("Crimson Valley");
+        GameManager.difficulty = 3;
+        GameManager.enemiesKilledpLevel = 42;
+        GameManager.cratesBroken = 11;
+        GameManager.doorsOpenPLevel = 15;
+        GameManager.Health = 1;
+        GameManager.pointBonus = 7;
+        GameManager.Graze = 30;
+        StagecompleteUi ui = Clear();
+        BonusRewards b = ui.bonusRewards;
+        Host.Frame();
+        Assert.Equal("Deciro has CLEARED \"Crimson Valley\"", Text(ui, "stageLabel"));
+        Assert.Equal("\"Points\" Bonus -: +7 x 10", Text(ui, "pBonus"));
+        Assert.Equal("\"Graze\" Bonus -: +30", Text(ui, "gBonus"));
+        Assert.False(Host.Get<TMP_Text>(ui, "penalty").enabled);
+        Assert.True(b.crateB.activeSelf && b.closeSaveB.activeSelf && b.linkB.activeSelf && b.sadistB.activeSelf && b.hardB.activeSelf);
+        Assert.False(b.pacifistB.activeSelf || b.normalB.activeSelf);
+        Assert.True(ui.perfectedRound);
+        Host.Call(ui.gameObject, "perfectRoundcheck");
+        Assert.True(Host.Get<GameObject>(ui, "perfectRound").activeSelf && Host.Get<AudioSource>(ui, "prSound").isPlaying);
+        Host.Tap(KeyCode.Return);
+        Assert.Equal(70 + 500 + 30, ScoreManager.score);
+        Assert.True(Host.Get<GameObject>(ui, "panel").activeSelf);
+        Host.Tap(KeyCode.Return);
+        Assert.Equal(600 + 100 + 5000 + 200 + 5000 + 100, ScoreManager.score);
+        Assert.Equal("S2D_main", Scenes.Name);
+        Assert.Equal(100, GameManager.Health);
+        Assert.Equal(0, GameManager.enemiesKilledpLevel);
+        Assert.Null(GameObject.Find("LevelInfo"));
+        Assert.NotNull(GameObject.Find("GameManager"));
+        Assert.Empty(Host.Exceptions);
+    }
+
+    [Fact]
+    public void J18_StageComplete_penalties_and_other_stages()
+    {
+        Stage("Crimson Valley");
+        GameManager.playerId = 2;
+        GameManager.difficulty = 2;
+        GameManager.lostLife = true;
+        GameManager.enemiesKilledpLevel = 10;
+        StagecompleteUi ui = Clear();
+        Host.Frames(2);
+        Assert.Equal("Remed has passed \"Crimson Valley\"", Text(ui, "stageLabel"));
+        Assert.Equal("Player Penalty -: -5", Text(ui, "penalty"));
+        Assert.True(Host.Get<TMP_Text>(ui, "penalty").enabled);
+        Assert.False(ui.perfectedRound);
+        Host.Tap(KeyCode.Return);
+        Host.Tap(KeyCode.Return);
+        Assert.Equal(500 - 50 + 20, ScoreManager.score);
+        Assert.Equal(50, GameManager.Health);
+        Assert.Equal("S2D_main", Scenes.Name);
+
+        Stage("Valley of the Ghosts");
+        GameManager.difficulty = 1;
+        GameManager.lostLife = true;
+        GameManager.starterLives = 4;
+        GameManager.cratesBroken = 8;
+        GameManager.doorsOpenPLevel = 9;
+        ui = Clear();
+        Host.Frames(2);
+        Assert.Equal("Deciro has passed \"Valley of the Ghosts\"", Text(ui, "stageLabel"));
+        Assert.Equal("Player Penalty -: -16", Text(ui, "penalty"));
+        BonusRewards b = ui.bonusRewards;
+        Assert.True(b.crateB.activeSelf && b.linkB.activeSelf && b.pacifistB.activeSelf && b.easyB.activeSelf);
+        Assert.False(b.sadistB.activeSelf || b.closeSaveB.activeSelf);
+        Host.Tap(KeyCode.Return);
+        Assert.Equal(500 - 160, ScoreManager.score);
+        Host.Tap(KeyCode.Return);
+        Assert.Equal(340 + 100 + 200 + 1, ScoreManager.score);
+        Assert.Equal("Demo_Over", Scenes.Name);
+        Assert.Null(GameObject.Find("GameManager"));
+        Assert.False(GameManager.lostLife);
+        Assert.Equal(4, GameManager.Lives);
+        Assert.Empty(Host.Exceptions);
+    }
+
+    // A continue screen (ContinueScreen or ContinueBH), hidden until the player runs out of lives.
+    static T Continue<T>() where T : MonoBehaviour
+    {
+        GameObject screen = Scenes.Panel("ContinueScreen");
+        T cs = screen.AddComponent<T>();
+        Host.Set(cs, "continueScreen", screen);
+        Host.Set(cs, "gameoverScreen", Scenes.Panel("GameOver"));
+        Host.Set(cs, "countdownText", Scenes.Text("Countdown"));
+        Button yes = Scenes.Child(cs, "Continue").AddComponent<Button>();
+        Host.Set(cs, "continuebtn", yes);
+        Host.Set(cs, "continuebtn2", yes.gameObject);
+        return cs;
+    }
+
+    // A stage with Deciro on foot, two lives to start with and none left.
+    static ContinueScreen OnFoot(out Movement player)
+    {
+        Scenes.Begin("S1D_main");
+        ContinueScreen cs = null;
+        Movement mv = null;
+        GameManager.starterLives = 2;
+        GameManager.starterBombs = 1;
+        Host.Build(() =>
+        {
+            Scenes.Managers();
+            Scenes.Events();
+            mv = Scenes.Make<Movement>("player", "Player");
+            Scenes.Child(mv, "Sprite").AddComponent<SpriteRenderer>();
+            Host.Set(mv, "hitSound", Scenes.Sound("Hit"));
+            mv.continueShow = cs = Continue<ContinueScreen>();
+        });
+        Host.Frame();
+        GameManager.Lives = 0;
+        ScoreManager.score = 1234;
+        player = mv;
+        return cs;
+    }
+
+    static void Hit(Component player, int type)
+    {
+        HazardManager spikes = Scenes.Make<HazardManager>("Spikes");
+        spikes.hazType = type;
+        Host.TriggerEnter(player.gameObject, spikes.gameObject);
+    }
+
+    [Fact]
+    public void J19_Continue_counts_down_Yes_revives_and_time_out_ends_the_game()
+    {
+        ContinueScreen cs = OnFoot(out Movement player);
+        Hit(player, 2);
+        Host.Frames(2);
+        Assert.True(cs.continueScreen.activeSelf && ContinueScreen.isOn);
+        Assert.Equal(new Color(0, 0, 0, 0), player.GetComponentInChildren<SpriteRenderer>().color);
+        Assert.Equal("10", Text(cs, "countdownText"));
+        Host.Frames(400);
+        Assert.Equal("8", Text(cs, "countdownText"));
+        Host.Press(KeyCode.RightArrow);
+        Host.Frame();
+        Assert.Equal(0f, player.transform.position.x);
+        cs.yesBtn();
+        Assert.False(cs.continueScreen.activeSelf || ContinueScreen.isOn);
+        Assert.Equal(2, GameManager.Lives);
+        Assert.Equal(1, GameManager.Bombs);
+        Assert.Equal(1, GameManager.continuesUsed);
+        Assert.Equal(0, ScoreManager.score);
+        Host.Frame();
+        Assert.True(player.transform.position.x > 0f);
+        Assert.Equal(Color.white, player.GetComponentInChildren<SpriteRenderer>().color);
+
+        GameManager.Lives = 0;
+        Hit(player, 2);
+        Host.Frames(2);
+        Assert.True(ContinueScreen.isOn);
+        Assert.Equal("10", Text(cs, "countdownText"));
+        Host.Frames(2000);
+        Assert.Equal("0", Text(cs, "countdownText"));
+        Assert.True(cs.gameoverScreen.activeSelf && GameManager.gameoveristrue);
+        Assert.Empty(Host.Exceptions);
+    }
+
+    [Fact]
+    public void J19_Continue_gone_after_three_and_No_ends_the_game()
+    {
+        ContinueScreen cs = OnFoot(out Movement player);
+        GameManager.continuesUsed = 3;
+        PlayerPrefs.SetInt("SavedHighScore", 1000);
+        Hit(player, 2);
+        Host.Frames(3);
+        Button yes = Host.Get<Button>(cs, "continuebtn");
+        Assert.False(yes.enabled || yes.gameObject.activeSelf);
+        cs.noBtn();
+        Host.Frame();
+        Assert.True(cs.gameoverScreen.activeSelf && GameManager.gameoveristrue);
+        Assert.Equal("0", Text(cs, "countdownText"));
+        Assert.Equal(1234, PlayerPrefs.GetInt("SavedHighScore"));
+        Assert.Empty(Host.Exceptions);
+    }
+}
