@@ -213,4 +213,213 @@ public class StageEndTests
         Assert.Equal(1234, PlayerPrefs.GetInt("SavedHighScore"));
         Assert.Empty(Host.Exceptions);
     }
+
+    [Fact]
+    public void J20_ContinueBH_bullet_hell_death_shows_continue_and_Yes_revives()
+    {
+        Scenes.Begin("S1_BH");
+        ContinueBH cs = null;
+        BH_Movement bh = null;
+        GameManager.starterLives = 2;
+        Host.Build(() =>
+        {
+            Scenes.Managers();
+            Scenes.Events();
+            bh = Scenes.Make<BH_Movement>("playerBH", "Player");
+            bh.gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
+            Scenes.Child(bh, "Sprite").AddComponent<SpriteRenderer>();
+            foreach (string f in new[] { "hitSound", "deathSound" }) Host.Set(bh, f, Scenes.Sound(f));
+            bh.deathEffect = Host.Prefab("DeathEffect");
+            bh.continueShow = cs = Continue<ContinueBH>();
+        });
+        Host.Frame();
+        GameManager.Lives = 0;
+        ScoreManager.score = 1234;
+        Hit(bh, 2);
+        Host.Frame();
+        Assert.Equal(-1, GameManager.Lives);
+        Assert.False(cs.continueScreen.activeSelf);
+        Host.Run(2f);
+        Hit(bh, 1);
+        Assert.True(cs.continueScreen.activeSelf);
+        Host.Frames(201);
+        Assert.Equal("9", Text(cs, "countdownText"));
+        cs.yesBtn();
+        Assert.False(cs.continueScreen.activeSelf);
+        Assert.Equal(2, GameManager.Lives);
+        Assert.Equal(1, GameManager.continuesUsed);
+        Assert.Equal(0, ScoreManager.score);
+        Assert.Equal(new Color(255f, 255f, 255f, 255f), bh.GetComponentInChildren<SpriteRenderer>().color);
+        Assert.Empty(Host.Exceptions);
+    }
+
+    // The music manager, kept across scenes and playing since the menu.
+    static MusicManager Music()
+    {
+        MusicManager mm = null;
+        Host.Build(() =>
+        {
+            mm = Scenes.Make<MusicManager>("MusicManager", "Audio");
+            mm.musicSource = Scenes.Sound("Music");
+            mm.background = new AudioClip { name = "background" };
+        });
+        Host.Frame();
+        return mm;
+    }
+
+    [Fact]
+    public void J21_GameOver_stops_stage_music_plays_its_own_and_goes_to_results()
+    {
+        Scenes.Begin("S1D_main");
+        MusicManager mm = Music();
+        GameOverScreen screen = null;
+        AudioSource music = null;
+        GameObject player = null;
+        Host.Build(() =>
+        {
+            player = new GameObject("player");
+            screen = Scenes.Make<GameOverScreen>("GameOver");
+            Host.Set(screen, "destroyObj", player);
+            Host.Set(screen, "music", music = Scenes.Sound("GameOverMusic"));
+        });
+        Host.Frame();
+        Assert.False(mm.musicSource.isPlaying);
+        Assert.True(player == null);
+        Host.Run(0.9f);
+        Assert.False(music.isPlaying);
+        Host.Run(0.2f);
+        Assert.True(music.isPlaying);
+        screen.gotoResults();
+        Host.Frame();
+        Assert.Equal("Results", Scenes.Name);
+        Assert.Empty(Host.Exceptions);
+    }
+
+    [Fact]
+    public void J22_Results_totals_and_Submit_back_to_menu()
+    {
+        Scenes.Begin("Results");
+        GameManager.totalEnemiesKilled = 57;
+        GameManager.doorsOpentotal = 12;
+        GameManager.difficulty = 4;
+        GameManager.bombsNum = 3;
+        ScoreManager.score = 98765;
+        Results res = null;
+        Host.Build(() =>
+        {
+            Scenes.Managers().tag = "Manager";
+            Scenes.Make<LevelInfo>("LevelInfo");
+            res = Scenes.Make<Results>("Results");
+            foreach (string f in new[] { "totalKills", "totalDoors", "gameCompletion", "diffUsed", "bombsUsed", "totalScore" }) Host.Set(res, f, Scenes.Text(f));
+        });
+        Host.Frame();
+        Assert.Equal("Total Kills: 57", Text(res, "totalKills"));
+        Assert.Equal("Total Doors Open: 12", Text(res, "totalDoors"));
+        Assert.Equal("Difficulty: Berzerk", Text(res, "diffUsed"));
+        Assert.Equal("Bombs Used: 3", Text(res, "bombsUsed"));
+        Assert.Equal("Total Score: 98765", Text(res, "totalScore"));
+        Host.Tap(KeyCode.Return);
+        Assert.Equal("MainMenu", Scenes.Name);
+        Assert.Equal(0, ScoreManager.score + GameManager.totalEnemiesKilled);
+        Assert.Null(GameObject.Find("GameManager"));
+        Assert.Null(GameObject.Find("LevelInfo"));
+        Assert.Empty(Host.Exceptions);
+    }
+
+    [Fact]
+    public void J23_DemoOver_back_to_menu_resets_the_run_and_server_link()
+    {
+        Scenes.Begin("Demo_Over");
+        MusicManager mm = Music();
+        GameManager.starterLives = 3;
+        ScoreManager.score = 4000;
+        DemoOver demo = null;
+        Button menu = null;
+        Host.Build(() =>
+        {
+            Scenes.Managers().tag = "Manager";
+            Scenes.Events().firstSelectedGameObject = (menu = Scenes.Make<Button>("MenuButton")).gameObject;
+            demo = Scenes.Make<DemoOver>("DemoOver");
+        });
+        Host.Frame();
+        Assert.Same(menu.gameObject, UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject);
+        demo.serverButton();
+        Assert.Equal("https://discord.gg/EXAMPLE", Assert.Single(Host.OpenedUrls));
+        GameManager.Lives = -1;
+        mm.musicSource.Stop(); // as the stage's end left it
+        demo.gotoMenu();
+        Host.Frame();
+        Assert.Equal("MainMenu", Scenes.Name);
+        Assert.True(mm.musicSource.isPlaying);
+        Assert.Same(mm.background, mm.musicSource.clip);
+        Assert.Equal(3, GameManager.Lives);
+        Assert.Equal(0, ScoreManager.score);
+        Assert.Empty(Host.Exceptions);
+    }
+
+    [Fact]
+    public void J24_DebugUi_code_opens_panel_and_its_tests()
+    {
+        Scenes.Begin("S1D_main");
+        DebugUi debug = null;
+        Movement player = null;
+        Host.Build(() =>
+        {
+            Scenes.Managers();
+            player = Scenes.Make<Movement>("player", "Player");
+            SpriteRenderer sprite = Scenes.Child(player, "Sprite").AddComponent<SpriteRenderer>();
+            debug = Scenes.Make<DebugUi>("DebugUi");
+            Host.Set(debug, "panel", Scenes.Panel("DebugPanel"));
+            Host.Set(debug, "playerSprite", sprite);
+            Host.Set(debug, "player", player);
+            Host.Set(debug, "FPStxt", Scenes.Text("FPS"));
+        });
+        Host.Frame();
+        GameObject panel = Host.Get<GameObject>(debug, "panel");
+        foreach (KeyCode k in new[] { KeyCode.T, KeyCode.Y, KeyCode.L, KeyCode.E, KeyCode.M, KeyCode.N })
+        {
+            Host.Press(k);
+            Host.Frames(3);
+        }
+        Assert.False(panel.activeSelf);
+        Host.Press(KeyCode.O);
+        Host.Frames(3);
+        Assert.True(panel.activeSelf);
+
+        debug.unpauseTimer();
+        Host.Run(1f);
+        debug.pauseTimer();
+        Host.Run(1f);
+        Assert.Equal(1f, GameManager.timerTing, 2);
+        debug.colorModulateTest(true);
+        Assert.Equal(Color.red, player.GetComponentInChildren<SpriteRenderer>().color);
+        debug.reptileTest(true);
+        Assert.Equal(Color.green, player.GetComponentInChildren<SpriteRenderer>().color);
+        debug.speedtest(true);
+        Host.Press(KeyCode.RightArrow);
+        Host.Run(0.5f);
+        Assert.Equal(50f, player.transform.position.x, 2);
+        debug.subtractScore();
+        Assert.Equal(-1, ScoreManager.score);
+        Assert.Empty(Host.Exceptions);
+    }
+
+    [Fact]
+    public void J25_bgScroller_moves_the_uv_rect_per_second()
+    {
+        Scenes.Begin("MainMenu");
+        RawImage image = null;
+        Host.Build(() =>
+        {
+            image = Scenes.Make<RawImage>("Background");
+            bgScroller scroller = image.gameObject.AddComponent<bgScroller>();
+            Host.Set(scroller, "background", image);
+            Host.Set(scroller, "_x", 0.5f);
+            Host.Set(scroller, "_y", -0.25f);
+        });
+        Host.Run(2f);
+        Assert.Equal(1f, image.uvRect.x, 3);
+        Assert.Equal(-0.5f, image.uvRect.y, 3);
+        Assert.Equal(new Vector2(1f, 1f), image.uvRect.size);
+    }
 }
