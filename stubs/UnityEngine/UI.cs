@@ -84,6 +84,8 @@ namespace UnityEngine.EventSystems
         public GameObject currentSelectedGameObject { get { return selected == null ? null : selected; } }
         public void SetSelectedGameObject(GameObject selected) { this.selected = selected; }
         void OnEnable() { current = this; }
+        // The input module selects the first selected object when it starts, as Unity's does.
+        void Start() { if (selected == null) selected = firstSelectedGameObject; }
         void OnDisable() { if (current == this) current = null; }
     }
 }
