@@ -11,10 +11,10 @@ public class PlayerControls
     }
     public class MovingActions
     {
-        public InputAction Left = new InputAction("Left", "<Keyboard>/leftArrow");
-        public InputAction Right = new InputAction("Right", "<Keyboard>/rightArrow");
-        public InputAction Up = new InputAction("Up", "<Keyboard>/upArrow");
-        public InputAction Down = new InputAction("Down", "<Keyboard>/downArrow");
+        public InputAction Left = new InputAction("Left", "<Gamepad>/dpad/left");
+        public InputAction Right = new InputAction("Right", "<Gamepad>/dpad/right");
+        public InputAction Up = new InputAction("Up", "<Gamepad>/dpad/up");
+        public InputAction Down = new InputAction("Down", "<Gamepad>/dpad/down");
     }
     public class IshouldntdothisActions
     {

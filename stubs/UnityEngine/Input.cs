@@ -103,7 +103,8 @@ namespace UnityEngine
 
 namespace UnityEngine.InputSystem
 {
-    // An action bound to one keyboard key, such as "<Keyboard>/z"; it answers nothing while disabled.
+    // An action bound to one keyboard key, such as "<Keyboard>/z"; it answers nothing while disabled
+    // (nor ever when bound to another device, such as "<Gamepad>/dpad/left": the host has only keys).
     public class InputAction
     {
         readonly KeyCode key;
@@ -113,7 +114,7 @@ namespace UnityEngine.InputSystem
         public InputAction(string name = null, string binding = null)
         {
             this.name = name;
-            string k = binding == null ? "" : binding.Substring(binding.IndexOf('/') + 1);
+            string k = binding == null || !binding.StartsWith("<Keyboard>/") ? "" : binding.Substring(binding.IndexOf('/') + 1);
             key = k.Length == 0 ? KeyCode.None : Input.KeyName(k.Replace("Arrow", "").Replace("leftShift", "left shift"));
         }
         public void Enable() { enabled = true; }
