@@ -179,6 +179,7 @@ public class SettingsUi : MonoBehaviour
         if (fpsOption == 0)
         {
             fpsBtn.GetComponent<Image>().color = new Color32(255, 255, 255, 255);
+            fpsBtn2.GetComponent<Image>().color = new Color32(255, 153, 153, 255);
         }
         else if (fpsOption == 1)
         {
