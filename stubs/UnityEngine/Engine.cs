@@ -214,6 +214,14 @@ namespace UnityEngine
                 if (go.transform.parentField == null && !go.keep && go.inScene) DestroyNow(go);
             SceneManager.active = new Scene(name);
             if (scenes.TryGetValue(name, out Action build)) Build(build);
+            DestroyDue();
+        }
+
+        // What was destroyed while loading goes with the load, before any Start.
+        static void DestroyDue()
+        {
+            foreach (Pending p in destroyQueue.ToArray())
+                if (p.time <= Time.time) { destroyQueue.Remove(p); DestroyNow(p.target); }
         }
 
         internal static void Build(Action build)
@@ -244,8 +252,7 @@ namespace UnityEngine
             Each("Update");
             RunInvokes();
             Each("LateUpdate");
-            foreach (Pending p in destroyQueue.ToArray())
-                if (p.time <= Time.time) { destroyQueue.Remove(p); DestroyNow(p.target); }
+            DestroyDue();
             if (pendingScene != null) { string s = pendingScene; pendingScene = null; LoadNow(s); }
             Input.EndFrame();
         }

@@ -134,6 +134,7 @@ public class StageScreenTests
         Assert.Equal("S1D_boss", Scenes.Name);
         Assert.True(GameManager.instance == gm);
         Assert.True(dup == null);
+        Assert.Equal(1, GameManager.Lives);
         Assert.Empty(Host.Exceptions);
     }
 
