@@ -54,7 +54,7 @@ public static class Scenes
     // GameManager, ScoreManager, AudioManager and the screen shake camera, as a stage holds them.
     public static GameManager Managers()
     {
-        GameManager gm = Make<GameManager>("GameManager");
+        GameManager gm = Make<GameManager>("GameManager", "Manager");
         Host.Set(gm, "_HEALTHTEXT", Text("HealthText"));
         for (int i = 0; i <= 8; i++)
         {

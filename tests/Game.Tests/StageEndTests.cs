@@ -14,7 +14,7 @@ public class StageEndTests
         Scenes.Begin("S1D_main");
         Host.Build(() =>
         {
-            Scenes.Managers().tag = "Manager";
+            Scenes.Managers();
             Scenes.Make<LevelInfo>("LevelInfo").stageName = stage;
         });
         Host.Frame();
@@ -307,7 +307,7 @@ public class StageEndTests
         Results res = null;
         Host.Build(() =>
         {
-            Scenes.Managers().tag = "Manager";
+            Scenes.Managers();
             Scenes.Make<LevelInfo>("LevelInfo");
             res = Scenes.Make<Results>("Results");
             foreach (string f in new[] { "totalKills", "totalDoors", "gameCompletion", "diffUsed", "bombsUsed", "totalScore" }) Host.Set(res, f, Scenes.Text(f));
@@ -337,7 +337,7 @@ public class StageEndTests
         Button menu = null;
         Host.Build(() =>
         {
-            Scenes.Managers().tag = "Manager";
+            Scenes.Managers();
             Scenes.Events().firstSelectedGameObject = (menu = Scenes.Make<Button>("MenuButton")).gameObject;
             demo = Scenes.Make<DemoOver>("DemoOver");
         });

@@ -42,7 +42,7 @@ public class StageScreenTests
         GameObject kept = null;
         Host.Build(() =>
         {
-            Scenes.Managers().tag = "Manager";
+            Scenes.Managers();
             Scenes.Events();
             pause = Scenes.Make<PauseUi>("PauseUi");
             pause.pauseMenuUI = Scenes.Panel("PauseMenu");
