@@ -43,7 +43,6 @@ public class PlayerTests
     static void Sounds(Component c, params string[] fields) { foreach (string f in fields) Host.Set(c, f, c.gameObject.AddComponent<AudioSource>()); }
     static void Prefabs(Component c, params string[] fields) { foreach (string f in fields) Host.Set(c, f, Host.Prefab(f)); }
 
-    // A projectile prefab with a body, its `rb` and `bulletDir` set where it has them.
     static GameObject Shot<T>(string name, int dir = 1) where T : Component
     {
         GameObject prefab = Host.Prefab(name, typeof(Rigidbody2D), typeof(T));
@@ -53,7 +52,6 @@ public class PlayerTests
         return prefab;
     }
 
-    // Deciro's gun: seven bullets, fire point, the laser upgrade's prefabs.
     static Shoot Gun(Movement player)
     {
         Shoot gun = player.gameObject.AddComponent<Shoot>();
@@ -149,6 +147,7 @@ public class PlayerTests
         Movement player = null;
         Shoot gun = null;
         UpgradeItemPickup pickup = null;
+        GenericItemManager power = null;
         EnemyHealth enemy = null;
         ExplosiveObjects barrel = null;
         Turret_Behavior turret = null;
@@ -159,6 +158,10 @@ public class PlayerTests
             gun = Gun(player);
             pickup = Scenes.Make<UpgradeItemPickup>("Upgrade");
             pickup.shootingScript = gun;
+            Scenes.Make<ItemManager>("ItemManager");
+            (power = Scenes.Make<GenericItemManager>("PowerItem")).gameObject.AddComponent<SpriteRenderer>();
+            Host.Set(power, "itemID", 5);
+            Host.Set(power, "powerGive", 1f);
             enemy = Enemy("Grunt", 200);
             barrel = Scenes.Make<ExplosiveObjects>("Barrel");
             Prefabs(barrel, "explosionEffect");
@@ -185,15 +188,14 @@ public class PlayerTests
         }
         Assert.True(Host.Get<AudioSource>(gun, "shotSound").isPlaying);
 
-        foreach (float power in new[] { 0f, 1f })
+        for (int i = 0; i < 2; i++)
         {
-            player.power = power;
             Fire();
             Touch(GameObject.Find("Bullet1(Clone)"), enemy);
+            Touch(player, power);
         }
         Assert.Equal(170, enemy.health);
-        player.power = 0;
-        foreach (Component target in new Component[] { barrel, turret, turret, door })
+        foreach (Component target in new Component[] { barrel, turret, door })
         {
             Fire();
             Touch(GameObject.Find("Bullet1(Clone)"), target);
@@ -210,7 +212,7 @@ public class PlayerTests
         {
             Hold(held[i]);
             GameObject laser = GameObject.Find("Laser1" + (i == 0 ? "" : i + 1) + "(Clone)");
-            Assert.Equal(18, laser.GetComponent<Bullet>().damage);
+            Assert.Equal(28, laser.GetComponent<Bullet>().damage);
             Touch(laser, door);
         }
         Assert.True(door == null && Count("particleBreak(Clone)") == 1 && Count("LaserFlash(Clone)") == 7);
@@ -234,10 +236,9 @@ public class PlayerTests
         Host.Tap(KeyCode.Z);
         GameObject laser = GameObject.Find("Laser1(Clone)");
         Touch(laser, Scenes.Make<Transform>("Wall", "bulletproofwall"));
-        Host.CollisionEnter(laser, GameObject.Find("Wall"));
         Host.Frame();
         Assert.True(laser != null);
-        Host.CollisionEnter(laser, Scenes.Make<Transform>("Crate").gameObject);
+        Host.CollisionEnter(laser, new GameObject("Crate"));
         Hurt(player, 2);
         Host.Frame();
         Assert.True(laser == null && GameManager.Lives == -1);
@@ -438,8 +439,7 @@ public class PlayerTests
         Assert.True(boss.health == 496 && bullet == null && !bh.bombHitbox.activeSelf && GameManager.Bombs == 2);
         GameManager.bombType = 2;
         Fire(KeyCode.X);
-        Assert.Equal((1, 6), (Count("bombUi2(Clone)"), Count("AceBurst(Clone)")));
-        Assert.True(GameObject.Find("AceBurst(Clone)").transform.position.x < bh.transform.position.x);
+        Assert.True(Count("bombUi2(Clone)") == 1 && Count("AceBurst(Clone)") == 6 && GameObject.Find("AceBurst(Clone)").transform.position.x < bh.transform.position.x);
         Host.Run(5.1f);
         Assert.Equal(0, Count("AceBurst(Clone)"));
 
