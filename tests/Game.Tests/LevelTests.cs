@@ -235,13 +235,6 @@ public class LevelTests
         Assert.Empty(Host.Exceptions);
     }
 
-    static MusicManager Music()
-    {
-        MusicManager music = Scenes.Make<MusicManager>("MusicManager", "Audio");
-        music.musicSource = Scenes.Sound("Music");
-        return music;
-    }
-
     [Fact]
     public void J39_Scene_exits_secrets_platforms_and_explosives()
     {
@@ -251,7 +244,7 @@ public class LevelTests
         Host.Build(() =>
         {
             Stage();
-            music = Music();
+            music = Scenes.Music();
             exit = Add<ChangeSceneEvent>(Go("Exit"), "Transition1", transition, "sceneID", 2, "stopMusic", true).gameObject;
             portal = Scenes.Make<SecretPortal_Behavior>("Portal").gameObject;
             trigger = Add<DeleteTriggerOnTrigger>(Go("WallTrigger"), "theObject", wall).gameObject;
@@ -296,7 +289,7 @@ public class LevelTests
             MusicManager music = null;
             Host.Build(() =>
             {
-                music = Music();
+                music = Scenes.Music();
                 Add<ChangeSceneEvent>(Go("Exit"), "Transition1", Scenes.Panel("Transition"), "sceneID", id);
             });
             Host.Frame();

@@ -9,35 +9,11 @@ public class PlayerTests
     {
         Scenes.Managers();
         Scenes.Events();
-        Movement player = Scenes.Make<Movement>(name, "Player");
-        player.gameObject.AddComponent<SpriteRenderer>();
-        Sounds(player, "hitSound");
-        return player;
-    }
-
-    // ContinueScreen or ContinueBH on its hidden panel.
-    static T Continue<T>() where T : MonoBehaviour
-    {
-        GameObject panel = Scenes.Panel("Continue");
-        T cont = panel.AddComponent<T>();
-        Host.Set(cont, "continueScreen", panel);
-        Host.Set(cont, "gameoverScreen", Scenes.Panel("GameOver"));
-        Host.Set(cont, "countdownText", Scenes.Text("Countdown"));
-        Button yes = Scenes.Child(panel.transform, "Yes").AddComponent<Button>();
-        Host.Set(cont, "continuebtn", yes);
-        Host.Set(cont, "continuebtn2", yes.gameObject);
-        return cont;
-    }
-
-    static GameObject Hazard(int type)
-    {
-        HazardManager hazard = Scenes.Make<HazardManager>("Hazard" + type);
-        hazard.hazType = type;
-        return hazard.gameObject;
+        return Scenes.Player(name);
     }
 
     static void Touch(Object a, Object b) { Host.TriggerEnter(a as GameObject ?? ((Component)a).gameObject, b as GameObject ?? ((Component)b).gameObject); }
-    static void Hurt(Component who, int type) { Touch(who, Hazard(type)); }
+    static void Hurt(Component who, int type) { Touch(who, Scenes.Hazard(type)); }
 
     // Serialized fields: each a new AudioSource, or each a prefab named as the field.
     static void Sounds(Component c, params string[] fields) { foreach (string f in fields) Host.Set(c, f, c.gameObject.AddComponent<AudioSource>()); }
@@ -104,7 +80,7 @@ public class PlayerTests
         GameManager.difficulty = 2;
         Movement player = null;
         ContinueScreen cont = null;
-        Host.Build(() => { player = Player(); cont = player.continueShow = Continue<ContinueScreen>(); });
+        Host.Build(() => { player = Player(); cont = player.continueShow = Scenes.Continue<ContinueScreen>(); });
         Walk(KeyCode.RightArrow, 1f);
         Assert.Equal(5f, player.transform.position.x, 2);
         Walk(KeyCode.LeftArrow, 0.5f);
@@ -225,7 +201,7 @@ public class PlayerTests
         Scenes.Begin("S1D_main");
         GameManager.upgrade = 1;
         Movement player = null;
-        Host.Build(() => { player = Player(); Gun(player); player.continueShow = Continue<ContinueScreen>(); });
+        Host.Build(() => { player = Player(); Gun(player); player.continueShow = Scenes.Continue<ContinueScreen>(); });
         PauseUi.gameIsPaused = true;
         Fire();
         PauseUi.gameIsPaused = false;
@@ -410,7 +386,7 @@ public class PlayerTests
         BH_Movement bh = null;
         ContinueBH cont = null;
         BossHealth boss = null;
-        Host.Build(() => { bh = PlayerBH(); cont = bh.continueShow = Continue<ContinueBH>(); boss = Boss(); });
+        Host.Build(() => { bh = PlayerBH(); cont = bh.continueShow = Scenes.Continue<ContinueBH>(); boss = Boss(); });
         Walk(KeyCode.RightArrow, 1f);
         Assert.Equal(5f, bh.transform.position.x, 2);
         Host.Press(KeyCode.LeftShift);
@@ -429,7 +405,7 @@ public class PlayerTests
         GameObject graze = new GameObject("Bullet") { tag = "GrazeHit" };
         for (int f = 0; f < 3; f++) Host.TriggerStay(bh.gameObject, graze);
         Assert.Equal(3, GameManager.Graze);
-        GameObject bullet = Hazard(1);
+        GameObject bullet = Scenes.Hazard(1);
         bullet.GetComponent<HazardManager>().isBHProjectile = true;
         Host.Tap(KeyCode.X);
         Assert.True(bh.bombHitbox.activeSelf && Count("bombUi(Clone)") == 1 && Shaken());

@@ -5,6 +5,7 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 // The engine is static state: tests run one at a time.
@@ -48,6 +49,46 @@ public static class Scenes
     public static TMP_Text Text(string name = "Text") { return Make<TextMeshProUGUI>(name); }
     public static AudioSource Sound(string name = "Sound") { return Make<AudioSource>(name); }
     public static GameObject Panel(string name, bool active = false) { GameObject go = new GameObject(name); go.SetActive(active); return go; }
+
+    // The player on foot, as a stage holds it.
+    public static Movement Player(string name = "player")
+    {
+        Movement m = Make<Movement>(name, "Player");
+        m.gameObject.AddComponent<SpriteRenderer>();
+        Host.Set(m, "hitSound", m.gameObject.AddComponent<AudioSource>());
+        return m;
+    }
+
+    public static GameObject Hazard(int type)
+    {
+        HazardManager hazard = Make<HazardManager>("Hazard" + type);
+        hazard.hazType = type;
+        return hazard.gameObject;
+    }
+
+    // The kept music manager (tagged Audio) with its background track.
+    public static MusicManager Music()
+    {
+        MusicManager mm = Make<MusicManager>("MusicManager", "Audio");
+        mm.musicSource = mm.gameObject.AddComponent<AudioSource>();
+        Host.Set(mm, "sfxSource", mm.gameObject.AddComponent<AudioSource>());
+        mm.background = new AudioClip { name = "background" };
+        return mm;
+    }
+
+    // ContinueScreen or ContinueBH on its hidden panel.
+    public static T Continue<T>() where T : MonoBehaviour
+    {
+        GameObject panel = Panel("Continue");
+        T cont = panel.AddComponent<T>();
+        Host.Set(cont, "continueScreen", panel);
+        Host.Set(cont, "gameoverScreen", Panel("GameOver"));
+        Host.Set(cont, "countdownText", Text("Countdown"));
+        Button yes = Child(panel.transform, "Yes").AddComponent<Button>();
+        Host.Set(cont, "continuebtn", yes);
+        Host.Set(cont, "continuebtn2", yes.gameObject);
+        return cont;
+    }
 
     public static EventSystem Events() { return Make<EventSystem>("EventSystem"); }
 

@@ -116,20 +116,6 @@ public class StageEndTests
         Assert.Empty(Host.Exceptions);
     }
 
-    // A continue screen (ContinueScreen or ContinueBH), hidden until the player runs out of lives.
-    static T Continue<T>() where T : MonoBehaviour
-    {
-        GameObject screen = Scenes.Panel("ContinueScreen");
-        T cs = screen.AddComponent<T>();
-        Host.Set(cs, "continueScreen", screen);
-        Host.Set(cs, "gameoverScreen", Scenes.Panel("GameOver"));
-        Host.Set(cs, "countdownText", Scenes.Text("Countdown"));
-        Button yes = Scenes.Child(cs, "Continue").AddComponent<Button>();
-        Host.Set(cs, "continuebtn", yes);
-        Host.Set(cs, "continuebtn2", yes.gameObject);
-        return cs;
-    }
-
     // A stage with Deciro on foot, two lives to start with and none left.
     static ContinueScreen OnFoot(out Movement player)
     {
@@ -142,10 +128,8 @@ public class StageEndTests
         {
             Scenes.Managers();
             Scenes.Events();
-            mv = Scenes.Make<Movement>("player", "Player");
-            Scenes.Child(mv, "Sprite").AddComponent<SpriteRenderer>();
-            Host.Set(mv, "hitSound", Scenes.Sound("Hit"));
-            mv.continueShow = cs = Continue<ContinueScreen>();
+            mv = Scenes.Player();
+            mv.continueShow = cs = Scenes.Continue<ContinueScreen>();
         });
         Host.Frame();
         GameManager.Lives = 0;
@@ -154,12 +138,7 @@ public class StageEndTests
         return cs;
     }
 
-    static void Hit(Component player, int type)
-    {
-        HazardManager spikes = Scenes.Make<HazardManager>("Spikes");
-        spikes.hazType = type;
-        Host.TriggerEnter(player.gameObject, spikes.gameObject);
-    }
+    static void Hit(Component player, int type) { Host.TriggerEnter(player.gameObject, Scenes.Hazard(type)); }
 
     [Fact]
     public void J19_Continue_counts_down_Yes_revives_and_time_out_ends_the_game()
@@ -230,7 +209,7 @@ public class StageEndTests
             Scenes.Child(bh, "Sprite").AddComponent<SpriteRenderer>();
             foreach (string f in new[] { "hitSound", "deathSound" }) Host.Set(bh, f, Scenes.Sound(f));
             bh.deathEffect = Host.Prefab("DeathEffect");
-            bh.continueShow = cs = Continue<ContinueBH>();
+            bh.continueShow = cs = Scenes.Continue<ContinueBH>();
         });
         Host.Frame();
         GameManager.Lives = 0;
@@ -259,9 +238,7 @@ public class StageEndTests
         MusicManager mm = null;
         Host.Build(() =>
         {
-            mm = Scenes.Make<MusicManager>("MusicManager", "Audio");
-            mm.musicSource = Scenes.Sound("Music");
-            mm.background = new AudioClip { name = "background" };
+            mm = Scenes.Music();
         });
         Host.Frame();
         return mm;

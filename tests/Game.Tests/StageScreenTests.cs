@@ -5,15 +5,6 @@ using Xunit;
 
 public class StageScreenTests
 {
-    // The player on foot, as a stage holds it.
-    static Movement Player()
-    {
-        Movement m = Scenes.Make<Movement>("player", "Player");
-        m.gameObject.AddComponent<SpriteRenderer>();
-        Host.Set(m, "hitSound", m.gameObject.AddComponent<AudioSource>());
-        return m;
-    }
-
     static GenericItemManager Item(int id, int points)
     {
         GenericItemManager item = Scenes.Make<GenericItemManager>("Item");
@@ -26,10 +17,7 @@ public class StageScreenTests
     // The kept music manager (tagged Audio) with its tracks.
     static MusicManager Music()
     {
-        MusicManager mm = Scenes.Make<MusicManager>("MusicManager", "Audio");
-        mm.musicSource = mm.gameObject.AddComponent<AudioSource>();
-        Host.Set(mm, "sfxSource", mm.gameObject.AddComponent<AudioSource>());
-        mm.background = new AudioClip { name = "background" };
+        MusicManager mm = Scenes.Music();
         mm.stage1 = new AudioClip { name = "stage1" };
         return mm;
     }
@@ -97,7 +85,7 @@ public class StageScreenTests
         {
             gm = Scenes.Managers();
             Music();
-            player = Player();
+            player = Scenes.Player();
             exit = Scenes.Make<ChangeSceneEvent>("Exit");
             exit.sceneID = 2;
             Host.Set(exit, "Transition1", Scenes.Panel("Transition"));
@@ -151,7 +139,7 @@ public class StageScreenTests
             Scenes.Managers();
             sm = GameObject.Find("ScoreManager").GetComponent<ScoreManager>();
             Scenes.Make<ItemManager>("ItemManager");
-            player = Player();
+            player = Scenes.Player();
             coin = Item(4, 123);
             coin2 = Item(4, 400);
         });
@@ -183,7 +171,7 @@ public class StageScreenTests
         {
             mm = Music();
             Scenes.Make<MusicChanger>("MusicChanger").musicID = 2;
-            player = Player();
+            player = Scenes.Player();
             exit = Scenes.Make<ChangeSceneEvent>("Exit");
             exit.sceneID = 2;
             Host.Set(exit, "Transition1", Scenes.Panel("Transition"));
@@ -226,7 +214,7 @@ public class StageScreenTests
             Scenes.Managers();
             am = GameObject.Find("AudioManager").GetComponent<AudioManager>();
             ItemManager items = Scenes.Make<ItemManager>("ItemManager");
-            GameObject player = Player().gameObject, bomb = Scenes.Make<EnemyDamageTrigger>("BombHitbox").gameObject;
+            GameObject player = Scenes.Player().gameObject, bomb = Scenes.Make<EnemyDamageTrigger>("BombHitbox").gameObject;
             KeyCardHevaior card = Scenes.Make<KeyCardHevaior>("KeyCard");
             card.itemManager = items;
             MilleniumGlass_Behavior eye = Scenes.Make<MilleniumGlass_Behavior>("Eye");
@@ -312,7 +300,7 @@ public class StageScreenTests
         Host.Build(() =>
         {
             mm = Music();
-            player = Player();
+            player = Scenes.Player();
             dm = Scenes.Make<DialogueManager>("DialogueManager");
             dm.actorImage = Scenes.Make<Image>("ActorImage");
             dm.actorImage.gameObject.AddComponent<RectTransform>();
@@ -379,7 +367,7 @@ public class StageScreenTests
                 points[i].tutorialThing = tut;
                 points[i].triggerPoint = i + 1;
             }
-            player = Player();
+            player = Scenes.Player();
         });
         Host.Run(2.1f);
         Assert.False(box[1].activeSelf);
