@@ -194,21 +194,21 @@ public class Etsuko_behavior : MonoBehaviour
     void Update()
     {
         if(bossData.timerValue == 0){
-            if(bossData.lives == 3 && bossData.health >= 40){
+            if(bossData.lives == 3 && bossData.health > 40){
                 bossData.timerValue = 40;
                 bossData.health = 40;
             }else if(bossData.lives == 3 && bossData.health <= 40){
                 bossData.timerValue = 55;
                 bossData.health = 130;
                 bossData.lives = 2;
-            }else if(bossData.lives == 2 && bossData.health >= 29){
+            }else if(bossData.lives == 2 && bossData.health > 29){
                 bossData.timerValue = 30;
                 bossData.health = 29;
             }else if(bossData.lives == 2 && bossData.health <= 29){
                 bossData.timerValue = 70;
                 bossData.health = 100;
                 bossData.lives = 1;
-            }else if(bossData.lives == 1 && bossData.health >= 30){
+            }else if(bossData.lives == 1 && bossData.health > 30){
                 bossData.timerValue = 70;
                 bossData.health = 30;
             }else if(bossData.lives == 1 && bossData.health <= 30){

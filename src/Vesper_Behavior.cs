@@ -138,7 +138,7 @@ public class Vesper_Behavior : MonoBehaviour
     void Update()
     {
         if(bossData.timerValue == 0){
-            if(bossData.lives==1 && bossData.health >= 28){
+            if(bossData.lives==1 && bossData.health > 28){
                 bossData.timerValue = 70;
                 bossData.health = 28;
             }
@@ -147,7 +147,7 @@ public class Vesper_Behavior : MonoBehaviour
                 bossData.health = 100;
                 bossData.lives = 0;
             }
-            else if(bossData.lives==0 && bossData.health >= 33){
+            else if(bossData.lives==0 && bossData.health > 33){
                 bossData.timerValue = 50;
                 bossData.health = 33;
             }
