@@ -22,7 +22,10 @@ public class DialogueTrigger : MonoBehaviour
     // Start is called before the first frame update
     void Awake()
     {
-        movement = GameObject.Find("player").GetComponent<Movement>();
+        if (GameObject.Find("player") != null)
+        {
+            movement = GameObject.Find("player").GetComponent<Movement>();
+        }
     }
 
     public void StartDialogue()
