@@ -77,6 +77,7 @@ public class AimLockProjectile : MonoBehaviour
         {
             speed = berzerkSpeed;
         }
+        rb.velocity = rb.velocity.normalized * speed;
 
         //delay for destroying objects
         if(delayTime > .03f && delay == true)

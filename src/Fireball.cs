@@ -38,5 +38,6 @@ public class Fireball : MonoBehaviour
         {
             speed = 12;
         }
+        rb.velocity = rb.velocity.normalized * speed;
     }
 }
