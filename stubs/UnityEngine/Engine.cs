@@ -10,7 +10,7 @@ namespace UnityEngine
 {
     internal static class Engine
     {
-        internal class Pending { public Object target; public string method; public float time, repeat = -1f; }
+        internal class Pending { public Object target; public string method; public float time; }
 
         internal static readonly List<GameObject> all = new List<GameObject>();
         internal static readonly List<Pending> destroyQueue = new List<Pending>(), invokes = new List<Pending>();
@@ -88,7 +88,7 @@ namespace UnityEngine
             }
         }
 
-        internal static Object Copy(Object original, Vector3? position, Quaternion? rotation, Transform parent)
+        internal static Object Copy(Object original, Vector3? position, Quaternion? rotation)
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject source = original as GameObject ?? ((Component)original).gameObject;
@@ -102,7 +102,7 @@ namespace UnityEngine
             {
                 foreach (GameObject s in sources)
                 {
-                    GameObject g = new GameObject(s.name) { tag = s.tag, layer = s.layer, activeSelfField = s.activeSelfField };
+                    GameObject g = new GameObject(s.name) { tag = s.tag, activeSelfField = s.activeSelfField };
                     if (s.transform is RectTransform) new RectTransform { go = g }.Replace(g.transform);
                     map[s] = g;
                     map[s.transform] = g.transform;
@@ -129,7 +129,6 @@ namespace UnityEngine
             finally { loadDepth--; prefabDepth = savedPrefabDepth; }
             GameObject root = (GameObject)map[source];
             root.name = source.name + "(Clone)";
-            if (parent != null) root.transform.SetParent(parent, false);
             if (position.HasValue) root.transform.position = position.Value;
             if (rotation.HasValue) root.transform.rotation = rotation.Value;
             List<GameObject> made = new List<GameObject>();
@@ -239,7 +238,6 @@ namespace UnityEngine
             Time.fixedDeltaTime = Time.deltaTime;
             Time.time += Time.deltaTime;
             Time.unscaledTime += seconds;
-            Time.frameCount++;
             Input.BeginFrame();
             foreach (Behaviour b in Behaviours())
                 if (b.awoken && !b.started && b._enabled && !b.destroyed) { b.started = true; Send(b, "Start"); }
@@ -267,9 +265,7 @@ namespace UnityEngine
         {
             foreach (Pending p in invokes.ToArray())
             {
-                if (p.time > Time.time || !invokes.Contains(p)) continue;
-                if (p.repeat >= 0f) p.time += Mathf.Max(p.repeat, 1e-4f); else invokes.Remove(p);
-                if (p.target == null) { invokes.Remove(p); continue; }
+                if (p.time > Time.time || !invokes.Remove(p) || p.target == null) continue;
                 if (Method(p.target.GetType(), p.method) == null) Debug.LogError("Trying to Invoke method: " + p.method + " couldn't be called.");
                 else Send((Component)p.target, p.method);
             }

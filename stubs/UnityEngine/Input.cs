@@ -37,11 +37,8 @@ namespace UnityEngine
         public static bool GetKey(KeyCode key) { return held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-        public static bool anyKeyDown { get { return down.Count > 0; } }
 
-        public static bool GetButton(string buttonName) { return Button(buttonName).Exists(held.Contains); }
         public static bool GetButtonDown(string buttonName) { return Button(buttonName).Exists(down.Contains); }
-        public static bool GetButtonUp(string buttonName) { return Button(buttonName).Exists(up.Contains); }
 
         static List<KeyCode> Button(string name)
         {
@@ -82,19 +79,9 @@ namespace UnityEngine
         {
             switch (name.ToLowerInvariant())
             {
-                case "return": case "enter": return KeyCode.Return;
+                case "return": return KeyCode.Return;
                 case "escape": return KeyCode.Escape;
-                case "space": return KeyCode.Space;
-                case "backspace": return KeyCode.Backspace;
-                case "tab": return KeyCode.Tab;
-                case "up": case "uparrow": return KeyCode.UpArrow;
-                case "down": case "downarrow": return KeyCode.DownArrow;
-                case "left": case "leftarrow": return KeyCode.LeftArrow;
-                case "right": case "rightarrow": return KeyCode.RightArrow;
-                case "left shift": case "leftshift": return KeyCode.LeftShift;
-                case "right shift": case "rightshift": return KeyCode.RightShift;
-                case "left ctrl": case "leftctrl": return KeyCode.LeftControl;
-                case "left alt": case "leftalt": return KeyCode.LeftAlt;
+                case "leftshift": return KeyCode.LeftShift;
             }
             return (KeyCode)Enum.Parse(typeof(KeyCode), name, true);
         }
@@ -115,13 +102,12 @@ namespace UnityEngine.InputSystem
         {
             this.name = name;
             string k = binding == null || !binding.StartsWith("<Keyboard>/") ? "" : binding.Substring(binding.IndexOf('/') + 1);
-            key = k.Length == 0 ? KeyCode.None : Input.KeyName(k.Replace("Arrow", "").Replace("leftShift", "left shift"));
+            key = k.Length == 0 ? KeyCode.None : Input.KeyName(k);
         }
         public void Enable() { enabled = true; }
         public void Disable() { enabled = false; }
         public bool IsPressed() { return enabled && Input.GetKey(key); }
         public bool WasPressedThisFrame() { return enabled && Input.GetKeyDown(key); }
-        public bool WasReleasedThisFrame() { return enabled && Input.GetKeyUp(key); }
         public bool WasPerformedThisFrame() { return WasPressedThisFrame(); }
     }
 }

@@ -5,22 +5,18 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     public class Sprite : Object { }
-    public class Texture : Object { }
-    public class Material : Object { public Color color = Color.white; }
 
     public class Renderer : Component
     {
         bool _enabled = true;
         public bool enabled { get { return _enabled; } set { _enabled = value; } }
-        public Material material = new Material();
-        public int sortingOrder;
     }
 
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite;
+        public bool flipX;
         public Color color = Color.white;
-        public bool flipX, flipY;
     }
 
     public class Animator : Behaviour
@@ -31,13 +27,6 @@ namespace UnityEngine
         public bool GetBool(string name) { return parameters.TryGetValue(name, out float v) && v != 0f; }
         // A trigger is a bool parameter that stays set until the state machine uses it.
         public void SetTrigger(string name) { parameters[name] = 1f; }
-        public void ResetTrigger(string name) { parameters[name] = 0f; }
-        public void SetInteger(string name, int value) { parameters[name] = value; }
-        public int GetInteger(string name) { return parameters.TryGetValue(name, out float v) ? (int)v : 0; }
-        public void SetFloat(string name, float value) { parameters[name] = value; }
-        public float GetFloat(string name) { return parameters.TryGetValue(name, out float v) ? v : 0f; }
-        public string playing;
-        public void Play(string stateName) { playing = stateName; }
         // No clips are loaded (they are art), so the current state has no length.
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(); }
     }
@@ -49,24 +38,16 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1f, pitch = 1f, time;
-        public bool loop, playOnAwake = true, mute;
         public bool isPlaying { get; private set; }
         public AudioClip lastOneShot;
         public int oneShots;
         public void Play() { isPlaying = true; }
         public void PlayDelayed(float delay) { isPlaying = true; }
         public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
         public void PlayOneShot(AudioClip c) { PlayOneShot(c, 1f); }
         public void PlayOneShot(AudioClip c, float volumeScale) { lastOneShot = c; oneShots++; }
     }
 
-    public class Camera : Behaviour
-    {
-        public static Camera main { get { GameObject go = GameObject.FindGameObjectWithTag("MainCamera"); return go == null ? null : go.GetComponent<Camera>(); } }
-        public float orthographicSize = 5f;
-    }
 }
 
 namespace UnityEngine.Audio

@@ -36,10 +36,8 @@ namespace UnityEngine
             if (go != null) go.transform.root.gameObject.keep = true;
         }
 
-        public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Copy(original, null, null, null); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Engine.Copy(original, null, null, parent); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Engine.Copy(original, position, rotation, null); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Engine.Copy(original, position, rotation, parent); }
+        public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Copy(original, null, null); }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Engine.Copy(original, position, rotation); }
 
         public static T FindObjectOfType<T>() where T : Object
         {
@@ -63,8 +61,6 @@ namespace UnityEngine
         public bool CompareTag(string t) { return go.CompareTag(t); }
         public T GetComponent<T>() { return go.GetComponent<T>(); }
         public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
-        public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
     }
 
     public class Behaviour : Component
@@ -82,7 +78,6 @@ namespace UnityEngine
                 else if (awoken) Engine.Send(this, "OnDisable");
             }
         }
-        public bool isActiveAndEnabled { get { return _enabled && go.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -91,17 +86,10 @@ namespace UnityEngine
         {
             Engine.invokes.Add(new Engine.Pending { target = this, method = methodName, time = Time.time + time });
         }
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
-        {
-            Engine.invokes.Add(new Engine.Pending { target = this, method = methodName, time = Time.time + time, repeat = repeatRate });
-        }
-        public void CancelInvoke() { Engine.invokes.RemoveAll(p => p.target == (Object)this); }
         public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(p => p.target == (Object)this && p.method == methodName); }
-        public bool IsInvoking(string methodName) { return Engine.invokes.Exists(p => p.target == (Object)this && p.method == methodName); }
         public static void print(object message) { Debug.Log(message); }
     }
 
     [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
 }

@@ -6,13 +6,6 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.Events
 {
-    public class UnityEvent
-    {
-        readonly List<Action> listeners = new List<Action>();
-        public void AddListener(Action call) { listeners.Add(call); }
-        public void RemoveAllListeners() { listeners.Clear(); }
-        public void Invoke() { foreach (Action a in listeners.ToArray()) a(); }
-    }
     public class UnityEvent<T>
     {
         readonly List<Action<T>> listeners = new List<Action<T>>();
@@ -24,35 +17,23 @@ namespace UnityEngine.Events
 namespace UnityEngine.UI
 {
     public class Graphic : Behaviour { public Color color = Color.white; }
-    public class Image : Graphic { public Sprite sprite; public float fillAmount = 1f; }
-    public class RawImage : Graphic { public Texture texture; public Rect uvRect = new Rect(0, 0, 1, 1); }
-    public class Text : Graphic { public string text = ""; public int fontSize = 14; }
+    public class Image : Graphic { public Sprite sprite; }
+    public class RawImage : Graphic { public Rect uvRect = new Rect(0, 0, 1, 1); }
 
     public class Selectable : Behaviour
     {
-        public bool interactable = true;
         public void Select()
         {
             if (EventSystem.current != null) EventSystem.current.SetSelectedGameObject(gameObject);
         }
     }
 
-    public class Button : Selectable
-    {
-        public class ButtonClickedEvent : Events.UnityEvent { }
-        public ButtonClickedEvent onClick = new ButtonClickedEvent();
-    }
-
-    public class Toggle : Selectable
-    {
-        public bool isOn;
-    }
+    public class Button : Selectable { }
 
     public class Slider : Selectable
     {
         float _value;
         public float minValue = 0f, maxValue = 1f;
-        public bool wholeNumbers;
         public Events.UnityEvent<float> onValueChanged = new Events.UnityEvent<float>();
         public float value
         {
@@ -60,7 +41,6 @@ namespace UnityEngine.UI
             set
             {
                 float v = Mathf.Clamp(value, minValue, maxValue);
-                if (wholeNumbers) v = Mathf.Round(v);
                 if (v == _value) return;
                 _value = v;
                 onValueChanged.Invoke(v);
@@ -99,5 +79,4 @@ namespace TMPro
     }
     public class TextMeshProUGUI : TMP_Text { }
     public class TextMeshPro : TMP_Text { }
-    public class TMP_InputField : UnityEngine.UI.Selectable { public string text = ""; }
 }
