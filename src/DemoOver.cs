@@ -34,8 +34,8 @@ public class DemoOver : MonoBehaviour
     public void gotoMenu()
     {
         SceneManager.LoadScene("MainMenu");
-        audioManager.musicSource.Play();
         audioManager.musicSource.clip = audioManager.background;
+        audioManager.musicSource.Play();
         gameManager.resetData();
         scoreManager.resetScore();
         scoreManager.UpdateScore(0);

@@ -13,7 +13,7 @@ public class DifficultySelect : MonoBehaviour
 
     void Update()
     {
-        currentSelected = EventSystem.current.currentSelectedGameObject;
+        currentSelected = EventSystem.current.currentSelectedGameObject ?? currentSelected;
 
         if (currentSelected.name == "Easy")
         {

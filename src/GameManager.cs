@@ -78,7 +78,7 @@ public class GameManager : MonoBehaviour
     {
         Health = 100;
         Lives = starterLives;
-        Bombs = 3;
+        Bombs = starterBombs;
         enemiesKilledpLevel = 0;
         enemiesKillfordoor = 0;
         totalEnemiesKilled = 0;

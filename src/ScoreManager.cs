@@ -67,6 +67,6 @@ public class ScoreManager : MonoBehaviour
                 PlayerPrefs.SetInt("SavedHighScoreRemed", score);
             }
         }
-        highscoreText.text = "HighScore: " + PlayerPrefs.GetInt("SavedHighScore").ToString("0000000");
+        highscoreText.text = "HighScore: " + PlayerPrefs.GetInt(GameManager.playerId == 2 ? "SavedHighScoreRemed" : "SavedHighScore").ToString("0000000");
     }
 }

@@ -30,10 +30,10 @@ public class SettingsUi : MonoBehaviour
         animationPlayer = GetComponent<Animator>();
 
         GameManager.starterLives = 2;
-        GameManager.starterLives = PlayerPrefs.GetInt("starterLives");
-        graphicsOption = PlayerPrefs.GetInt("graphics");
-        fpsOption = PlayerPrefs.GetInt("fpsData");
-        verOption = PlayerPrefs.GetInt("verData");
+        GameManager.starterLives = PlayerPrefs.GetInt("starterLives", GameManager.starterLives);
+        graphicsOption = PlayerPrefs.GetInt("graphics", graphicsOption);
+        fpsOption = PlayerPrefs.GetInt("fpsData", fpsOption);
+        verOption = PlayerPrefs.GetInt("verData", verOption);
         if (PlayerPrefs.HasKey("musicVolume"))
         {
             loadVolume();
@@ -82,6 +82,7 @@ public class SettingsUi : MonoBehaviour
     public void fpsOff()
     {
         fpsOption = 0;
+        GameManager.displayFps = 0;
     }
 
     public void verOn()

@@ -288,7 +288,7 @@ public class StagecompleteUi : MonoBehaviour
         switch (levelInfo.stageName)
         {
             case "Crimson Valley":
-                if (GameManager.cratesBroken >= 11)
+                if (GameManager.cratesBroken >= 15)
                 {
                     bonusRewards.crateB.SetActive(true);
                     MrFreeman = true;
@@ -347,7 +347,7 @@ public class StagecompleteUi : MonoBehaviour
             break;
 
             case "Valley of the Ghosts":
-                if (GameManager.enemiesKilledpLevel >= 32)
+                if (GameManager.enemiesKilledpLevel >= 33)
                 {
                     bonusRewards.sadistB.SetActive(true);
                     Sadist = true;
@@ -439,7 +439,7 @@ public class StagecompleteUi : MonoBehaviour
             break;
 
             case "Valley of the Ghosts":
-                if (GameManager.enemiesKilledpLevel >= 32)
+                if (GameManager.enemiesKilledpLevel >= 33)
                 {
                     bonusRewards.sadistB.SetActive(true);
                     Sadist = true;

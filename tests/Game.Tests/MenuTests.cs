@@ -220,7 +220,7 @@ public class MenuTests
         mixer = new AudioMixer();
         Host.Scene("SettingsMenu", SettingsScene);
         SettingsUi menu = Open<SettingsUi>("SettingsMenu");
-        Tinted("lives0", "fpsBtn2", "verBtn2");
+        Tinted("lives2", "medBtn", "fpsBtn", "verBtn");
 
         Action[] lives = { menu.zeroLives, menu.oneLives, menu.twoLives, menu.threeLives, menu.fourLives };
         for (int i = 0; i < lives.Length; i++)
@@ -296,6 +296,7 @@ public class MenuTests
             Assert.Equal((i + 1, "CharacterSelect"), (GameManager.difficulty, Scenes.Name));
         }
         Open<DifficultySelect>("Difficulty");
+        EventSystem.current.SetSelectedGameObject(null);
         Host.Tap(KeyCode.Escape);
         Assert.Equal("MainMenu", Scenes.Name);
         Assert.Empty(Host.Exceptions);

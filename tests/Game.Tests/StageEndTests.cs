@@ -42,7 +42,7 @@ public class StageEndTests
         Stage("Crimson Valley");
         GameManager.difficulty = 3;
         GameManager.enemiesKilledpLevel = 42;
-        GameManager.cratesBroken = 11;
+        GameManager.cratesBroken = 15;
         GameManager.doorsOpenPLevel = 15;
         GameManager.Health = 1;
         GameManager.pointBonus = 7;

@@ -155,6 +155,8 @@ public class StageScreenTests
         GameManager.playerId = 2;
         Host.Frame();
         Assert.Equal(523, PlayerPrefs.GetInt("SavedHighScoreRemed"));
+        PlayerPrefs.SetInt("SavedHighScore", 9); Host.Frame();
+        Assert.Equal("HighScore: 0000523", sm.highscoreText.text);
         Assert.Empty(Host.Exceptions);
     }
 
