@@ -19,7 +19,7 @@ public class AceBurst : MonoBehaviour
         //Find the target
         enemyFound = GameObject.FindGameObjectsWithTag("Enemy");
 
-        target = enemyFound[Random.Range(0, enemyFound.Length)];
+        if (enemyFound.Length > 0) target = enemyFound[Random.Range(0, enemyFound.Length)];
         rb = GetComponent<Rigidbody2D>();
 
         if(GameManager.difficulty == 1 || GameManager.difficulty == 2 || GameManager.difficulty == 3)
@@ -51,7 +51,7 @@ public class AceBurst : MonoBehaviour
         }
         else
         {
-            target = null;
+            target = GameObject.FindWithTag("Enemy");
             return;
         }
     }

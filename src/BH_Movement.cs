@@ -158,7 +158,7 @@ public class BH_Movement : MonoBehaviour
     {
         if (Time.time > nextfire)
         {
-            nextfire = Time.time * firerate;
+            nextfire = Time.time + firerate;
             GameObject bullet = Instantiate(bulletprefab, bulletSpawnPoint.position, bulletSpawnPoint.rotation);
             bullet.GetComponent<Rigidbody2D>().velocity = bulletSpawnPoint.up * bulletspeed;
         }
@@ -177,7 +177,6 @@ public class BH_Movement : MonoBehaviour
         {   isDead = true;
             gameOver();
             showContinueUi();
-            Invoke("showContinueUi",1f);
              GetComponent<BoxCollider2D>().isTrigger = false;
         }
 

@@ -65,7 +65,7 @@ public class BossHealth : MonoBehaviour
         }
 
         //second timer goes down
-        timeCD -= countdownNum;
+        timeCD -= countdownNum * 300 * Time.deltaTime;
         if (timeCD <= 0)
         {
             timeCD = 300;

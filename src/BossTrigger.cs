@@ -30,7 +30,7 @@ public class BossTrigger : MonoBehaviour
     {
         if(col.CompareTag("Player"))
         {
-            crimBoss.bossOn = true;
+            if (bossType == 1) crimBoss.bossOn = true;
             bossUi.SetActive(true);
             bossLivesTEXT.SetActive(true);
             targetText.SetActive(true);

@@ -90,7 +90,8 @@ public class Crim_Midboss : MonoBehaviour
             bossUi.SetActive(false);
             Explosion();
         }
-        if(bossOn){
+        if(bossOn && !onetime){
+            onetime = true;
             Invoke("attack2", 4f);
             Invoke("disabledAttack2", 8f);
         }

@@ -88,7 +88,7 @@ public class EnemyHealth : MonoBehaviour
     private void OnTriggerEnter2D(Collider2D collision) {
         HazardManager hazardManager = collision.GetComponent<HazardManager>();
 
-        if (hazardManager != null && isCrate)
+        if (hazardManager != null && isCrate && health > 0)
         {
             if (hazardManager.hazType == 1) {
                 health -= 5;
@@ -142,6 +142,7 @@ public class EnemyHealth : MonoBehaviour
     }
 
     public void TakeDamage(int damage) {
+        if (health <= 0) return;
         health -= damage;
         HitSound.Play();
         scoreManage.UpdateScore(5);

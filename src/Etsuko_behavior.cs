@@ -83,22 +83,22 @@ public class Etsuko_behavior : MonoBehaviour
         }else{
             print("no extra attack lol");
         }
-        if(GameManager.difficulty == 3 && bossData.health >= 40){
+        if(GameManager.difficulty == 3 && bossData.health > 40){
             Invoke("attack1", 2f);//invoke itself after x seconds for looping purposes
-        }else if((GameManager.difficulty == 4) && bossData.health >= 40){//faster
+        }else if((GameManager.difficulty == 4) && bossData.health > 40){//faster
             Invoke("attack1", .8f);
-        }else if((GameManager.difficulty <= 2) && bossData.health >= 40){//Slower
+        }else if((GameManager.difficulty <= 2) && bossData.health > 40){//Slower
             Invoke("attack1", 1f);
         }
         if(bossData.health <= 40){//Move to next phase
             if(GameManager.difficulty >= 3){//spawn phase move card
                 MolCard1Hard();
                 Instantiate(molCardFlash, new Vector3(0,0,0), Quaternion.identity);
-                molCardeffect1.SetActive(true);
+                molCardeffect1Hard.SetActive(true);
                 background.SetActive(false);
             }else{
                 MolCard1Normal();
-                molCardeffect1Hard.SetActive(true);
+                molCardeffect1.SetActive(true);
                 Instantiate(molCardFlash, new Vector3(0,0,0), Quaternion.identity);
                 background.SetActive(false);
             }
@@ -159,7 +159,7 @@ public class Etsuko_behavior : MonoBehaviour
         molCard3Hard.SetActive(false);
         foreach(GameObject player in GameObject.FindGameObjectsWithTag("bhTag")){
             player.transform.Rotate(new Vector3(0,0,player.transform.position.z + rngRotationValue));
-            player.transform.position = new Vector2((1*player.transform.right.x) + this.transform.position.x,(1*player.transform.right.y) + this.transform.position.x);
+            player.transform.position = new Vector2((1*player.transform.right.x) + this.transform.position.x,(1*player.transform.right.y) + this.transform.position.y);
         }
         Invoke("imperfectFreezeunfreeze", 1);
     }

@@ -132,7 +132,7 @@ public class GruntBehavior : MonoBehaviour
     }
 
     //resets the attack when the player leaves
-    private void OnTriggerExit(Collider other)
+    private void OnTriggerExit2D(Collider2D other)
     {
         if (other.CompareTag("Player"))
             attack = false;
@@ -229,7 +229,7 @@ public class GruntBehavior : MonoBehaviour
                 shoot();
                 uziReload++;
             }
-            else if (uziReload >= 6)
+            else if (uziReload >= 6 && !IsInvoking("uziReloading"))
             {
                 Invoke("uziReloading", 2);
             }
@@ -261,7 +261,6 @@ public class GruntBehavior : MonoBehaviour
                 if (GameManager.difficulty == 3)
                 {
                     gunMode = 1;
-                    timer += Time.deltaTime;
                     if (timer > 2)
                     {
                         timer = 0f;
@@ -273,7 +272,6 @@ public class GruntBehavior : MonoBehaviour
                 if (GameManager.difficulty == 3)
                 {
                     gunMode = 2;
-                    timer += Time.deltaTime;
                     if (timer > 2)
                     {
                         timer = 0f;
@@ -285,14 +283,13 @@ public class GruntBehavior : MonoBehaviour
                 if (GameManager.difficulty == 3)
                 {
                     gunMode = 3;
-                    timer += Time.deltaTime;
                     if (timer > fireRateUzi && uziReload <= 6)
                     {
                         timer = 0;
                         shoot();
                         uziReload++;
                     }
-                    else if (uziReload >= 6)
+                    else if (uziReload >= 6 && !IsInvoking("uziReloading"))
                     {
                         Invoke("uziReloading", 2);
                     }
@@ -310,7 +307,6 @@ public class GruntBehavior : MonoBehaviour
                 if(GameManager.difficulty == 4)
                 {
                     gunMode = 1;
-                    timer += Time.deltaTime;
                     if (timer > 2)
                     {
                         timer = 0f;
@@ -322,7 +318,6 @@ public class GruntBehavior : MonoBehaviour
                 if (GameManager.difficulty == 4)
                 {
                     gunMode = 2;
-                    timer += Time.deltaTime;
                     if (timer > 2)
                     {
                         timer = 0f;
@@ -334,14 +329,13 @@ public class GruntBehavior : MonoBehaviour
                 if (GameManager.difficulty == 4)
                 {
                     gunMode = 3;
-                    timer += Time.deltaTime;
                     if (timer > fireRateUzi && uziReload <= 6)
                     {
                         timer = 0;
                         shoot();
                         uziReload++;
                     }
-                    else if (uziReload >= 6)
+                    else if (uziReload >= 6 && !IsInvoking("uziReloading"))
                     {
                         Invoke("uziReloading", 2);
                     }

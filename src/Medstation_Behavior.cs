@@ -45,7 +45,7 @@ public class Medstation_Behavior : MonoBehaviour
             }
             GameManager.Health++;
             healthLeft -= 1;
-            playSound.Play();
+            if (!playSound.isPlaying) playSound.Play();
         }
     }
 

@@ -23,14 +23,14 @@ public class MidbossDoor : MonoBehaviour
                 onetime = true;
                GameManager.doorsOpentotal++;
                GameManager.doorsOpenPLevel++;
+               dooropen.Play();
+               Invoke("doorDestroy", 2f);
             }
-            dooropen.Play();
             gameObject.transform.Translate(Vector3.up * speed * Time.deltaTime);
             if (lockedDoor != null)
             {
                 lockedDoor.transform.Translate(Vector3.up * speed * Time.deltaTime);
             }
-            Invoke("doorDestroy", 2f);
         }
         if (isCrim && healthbar.value == 50)
         {

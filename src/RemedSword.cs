@@ -60,9 +60,9 @@ public class RemedSword : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (Input.GetKey(KeyCode.UpArrow) || (Input.GetKey(KeyCode.DownArrow) && Input.GetKey(KeyCode.RightArrow) || Input.GetKey(KeyCode.LeftArrow)))
+        if (Input.GetKey(KeyCode.UpArrow) || Input.GetKey(KeyCode.DownArrow) || Input.GetKey(KeyCode.RightArrow) || Input.GetKey(KeyCode.LeftArrow))
         {
-            if (controls.Gameplay.Attack.WasPressedThisFrame() && pierceCharge > 0)
+            if (controls.Gameplay.Attack.WasPressedThisFrame() && pierceCharge > 0 && !PauseUi.gameIsPaused && !DialogueTrigger.gameIsFrozen)
             {
                 if (pierceCharge > 0)
                 {
@@ -102,7 +102,7 @@ public class RemedSword : MonoBehaviour
 
         if (controls.Gameplay.Bomb.WasPressedThisFrame() && GameManager.Bombs >= 1)
         {
-            if (PauseUi.gameIsPaused == true)
+            if (PauseUi.gameIsPaused == true || DialogueTrigger.gameIsFrozen || GameManager.Lives <= -1)
             {
                 return;
             }

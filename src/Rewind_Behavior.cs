@@ -56,7 +56,7 @@ public class Rewind_Behavior : MonoBehaviour
         attackSummon.Play();
         if(lives==1){
             rngLevel = Random.Range(1,5);
-        }
+        }else{rngLevel = 0;}
         if(health <= 25 && lives == 1){
             rAnimator.SetBool("spellcard1",true);
             Instantiate(molCardFlash,new Vector3(0f,0f,0f),Quaternion.identity);
@@ -237,7 +237,7 @@ public class Rewind_Behavior : MonoBehaviour
         if (PauseUi.gameIsPaused){
             countdownNum = 0;
         }else{countdownNum = 1;}
-        timeCD-=countdownNum;
+        timeCD-=countdownNum * 300 * Time.deltaTime;
         if(timeCD <=0){
             timeCD = 300;
         timerValue-=1;

@@ -32,7 +32,6 @@ public class Vesper_Behavior : MonoBehaviour
     {
         scoreManage = GameObject.Find("ScoreManager").GetComponent<ScoreManager>();
         triggerThing = GameObject.Find("EndDialog").GetComponent<DialogueTrigger>();
-        chooseAttack1();
         Invoke("chooseAttack1", 1.2f);
         vAnimator = GetComponent<Animator>();
     }
@@ -42,7 +41,7 @@ public class Vesper_Behavior : MonoBehaviour
         attackSummon.Play();
         if(bossData.lives==1){
             rngLevel = Random.Range(1,6);
-        }
+        }else{rngLevel = 0;}
          if(bossData.health <= 28 && bossData.lives ==1){
             rngLevel = 0;
             Instantiate(molCardFlash,new Vector3(0f,0f,0f),Quaternion.identity);
@@ -90,7 +89,7 @@ public class Vesper_Behavior : MonoBehaviour
             background.SetActive(false);
             molCard2.SetActive(true);
         }
-        if(bossData.lives==0){
+        if(bossData.lives==0 && bossData.health > 33){
             rngLevel2 = Random.Range(1,3);
         }
         if(rngLevel2==1){

@@ -46,9 +46,9 @@ public class Wiffler_Behavior : MonoBehaviour
         }
         if (distance < distanceRenderer)
         {
-            walkFunction();
             if (!onetime2) { 
             onetime2 = true;
+            walkFunction();
             growl.Play();
             }
             

@@ -87,6 +87,7 @@ namespace UnityEngine
             Engine.invokes.Add(new Engine.Pending { target = this, method = methodName, time = Time.time + time });
         }
         public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(p => p.target == (Object)this && p.method == methodName); }
+        public bool IsInvoking(string methodName) { return Engine.invokes.Exists(p => p.target == (Object)this && p.method == methodName); }
         public static void print(object message) { Debug.Log(message); }
     }
 

@@ -23,8 +23,6 @@ namespace UnityEngine
     }
     public class BoxCollider2D : Collider2D { }
 
-    public class Collider : Behaviour { }
-
     public class Collision2D
     {
         public Collision2D(GameObject other, Collider2D otherCollider) { gameObject = other; collider = otherCollider; }

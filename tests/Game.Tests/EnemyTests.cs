@@ -84,7 +84,7 @@ public class EnemyTests : IDisposable
         Assert.Equal(110, e.health);
         Hit(e, 10);
         Assert.True(e.health == 100 && ScoreManager.score == 5 && Plays(e, "HitSound"));
-        Hit(e, 500);
+        Hit(e, 500); Hit(e, 500);
         Assert.Equal(5 + 5 + 500 + 200 + 100, ScoreManager.score);
         Assert.Equal("200", GameObject.Find("scorePopup(Clone)").GetComponentInChildren<TMP_Text>().text);
         Assert.True(GameManager.totalEnemiesKilled == 1 && GameManager.enemiesKilledpLevel == 1);
@@ -122,15 +122,15 @@ public class EnemyTests : IDisposable
         Host.Run(1.1f);
         Assert.Equal(-4.4f, g.transform.position.x, 3);
         Assert.True(g.transform.localScale.x == -1 && Anim(g, "walking") && Count("bullet") == 0);
-        Assert.True(shotgun.gunMode == 2 && Count("shotgunBullet1") + Count("shotgunBullet2") + Count("shotgunBullet3") == 3);
+        Assert.True(shotgun.gunMode == 2 && Count("shotgunBullet1") + Count("shotgunBullet2") + Count("shotgunBullet3") == 0);
         Host.Run(1f);
-        Assert.True(Count("bullet") == 1 && Plays(g, "deShoot") && Count("uziBullet") == 7);
+        Assert.True(Count("bullet") == 1 && Plays(g, "deShoot") && Count("uziBullet") == 7 && Count("shotgunBullet2") == 1);
         Host.TriggerEnter(player, g.gameObject); Host.Frame();
         Assert.True(Plays(g, "punchSound") && Anim(g, "punching") && g.speed == 0);
         Host.Run(1.1f);
         Assert.True(Anim(g, "walking") && !Anim(g, "punching") && g.speed == 4 && Count("uziBullet") == 7);
-        Host.Run(0.4f);
-        Assert.Equal(8, Count("uziBullet"));
+        Host.Run(2.4f);
+        Assert.Equal(14, Count("uziBullet"));
     }
 
     [Fact]
@@ -175,7 +175,7 @@ public class EnemyTests : IDisposable
         Host.Call(sd.gameObject, "enablePattern");
         Assert.True(Anim(sd, "intro") && Anim(sd, "activate") && !On(sd, "shield") && On(sd, "attack1"));
         Host.Run(1f);
-        Assert.True(w.follow && w.speed == 7 && Anim(w, "hop") && Anim(er, "attack") && !On(er, "shootPoints"));
+        Assert.True(w.follow && w.speed == 7 && Anim(w, "hop") && w.transform.position.x < 1.7f && Anim(er, "attack") && !On(er, "shootPoints"));
         Assert.True(j.speed == 0 && j.transform.position.x > -5 && !On(j, "electricAttack") && t == null && !GameObject.Find("TurretBullets"));
         Host.Run(1.3f);
         Host.Call(j.gameObject, "ElectricSound"); Host.Call(er.gameObject, "enableClawHitbox");
@@ -259,7 +259,7 @@ public class EnemyTests : IDisposable
     {
         Scenes.Begin("S2D_main");
         GameManager.difficulty = 4;
-        GameObject player = null; Crim_Midboss crim = null; BossTrigger trigger = null; MidbossDoor door = null;
+        GameObject player = null; Crim_Midboss crim = null; BossTrigger trigger = null, t2 = null; MidbossDoor door = null;
         EnemyHealth point = null; Slider bar = null;
         Host.Build(() =>
         {
@@ -273,11 +273,11 @@ public class EnemyTests : IDisposable
             Host.Set(trigger, "bossUi", Host.Get<GameObject>(crim, "bossUi"));
             Host.Set(door = Scenes.Make<MidbossDoor>("MidbossDoor"), "healthbar", bar);
             Host.Set(door, "isCrim", true);
-            Fill(trigger); Fill(door);
+            Fill(trigger); Fill(door); (t2 = Fill(Scenes.Make<BossTrigger>("T2"))).bossType = 2;
         });
-        Host.Frame(); Host.TriggerEnter(player, trigger.gameObject);
+        Host.Frame(); Host.TriggerEnter(player, trigger.gameObject); Host.TriggerEnter(player, t2.gameObject);
         Host.Run(4.1f);
-        Assert.True(crim.bossOn && On(crim, "bossUi") && On(trigger, "targetText") && bar.gameObject.activeSelf && trigger == null && On(crim, "bigLaser"));
+        Assert.True(crim.bossOn && On(crim, "bossUi") && On(trigger, "targetText") && bar.gameObject.activeSelf && trigger == null && t2 == null && On(crim, "bigLaser"));
         Host.Run(1f);
         Host.Call(crim.gameObject, "openWings");
         Host.Frame();
@@ -286,7 +286,9 @@ public class EnemyTests : IDisposable
         Assert.True(crim.health == 50 && bar.value == 50 && point == null && ScoreManager.score == 10);
         Host.Run(1f);
         Assert.True(door.transform.position.y > 0.9f && Plays(door, "dooropen"));
-        Host.Run(4f);
+        Host.Run(3f);
+        Assert.False(On(crim, "bigLaser"));
+        Host.Run(1f);
         Assert.True(crim == null && Host.Get<GameObject>(crim, "crimHead") == null && !On(crim, "bossUi") && Count("deathExplosion") == 2 && ScoreManager.score == 1110);
         Host.Run(3f);
         Assert.True(door == null);
@@ -335,29 +337,36 @@ public class EnemyTests : IDisposable
         GameObject clone = GameObject.FindWithTag("standardAttack1l1");
         Assert.True(clone.GetComponent<Animator>().speed == 1.5f && Plays(e, "attackSummon"));
         Host.Call(clone, "deleteAnimation");
-        Hit(e, 100);
+        Hit(e, 90);
         Host.Run(1f);
         Assert.True(On(e, "molCard1") && !On(e, "background") && Count("molCardFlash") == 1);
         Host.Run(0.6f);
         Assert.True(clone == null && Count("molCardFlash") == 0);
-        Hit(e, 30);
+        Hit(e, 40);
         Assert.True(On(e, "bonusUi") && On(e, "molCardBonustxt") && ScoreManager.score == 20 + 2500);
-        Assert.True(!On(e, "molCard1") && On(e, "background") && Anim(e, "move1") && State(e) == "2 130 60");
+        Assert.True(!On(e, "molCard1") && On(e, "background") && Anim(e, "move1") && State(e) == "2 130 58");
         Hit(e, 101);
         Assert.True(On(e, "wind") && On(e, "spikes1") && Anim(e, "molcard2"));
         Hit(e, 29);
-        Assert.True(On(e, "spikes2") && On(e, "standardAttack1l3") && !On(e, "wind") && State(e) == "1 100 60");
+        Assert.True(On(e, "spikes2") && On(e, "standardAttack1l3") && !On(e, "wind") && State(e) == "1 100 57");
         Hit(e, 70);
         Assert.True(On(e, "molCard3Normal") && !On(e, "standardAttack1l3") && Anim(e, "move3"));
         Host.Run(1f);
         GameManager.bombUsed = true;
         Hit(e, 30);
-        Assert.True(State(e) == "0 130 99" && !On(e, "molCard3Normal") && !On(e, "molCardBonustxt") && ScoreManager.score == 6060);
+        Assert.True(State(e) == "0 130 99" && !On(e, "molCard1") && !On(e, "molCard3Normal") && !On(e, "molCardBonustxt") && ScoreManager.score == 6060);
         Host.Run(2.25f);
         Assert.True(Host.Get<Animator>(e, "backgroundAnimator").GetBool("shrink") && On(e, "molCard4"));
         Hit(e, 130);
         Assert.True(!e.gameObject.activeSelf && Count("deathParticle") == 1 && Plays(e, "deathSound") && ScoreManager.score == 6060 + 2510);
         Assert.True(DialogueManager.isActive && DialogueTrigger.gameIsFrozen && Time.timeScale == 0);
+        Scenes.Begin("BH1");
+        GameManager.difficulty = 3;
+        (e = Boss<Etsuko_behavior>(60)).transform.position = new Vector3(0, 5, 0);
+        GameObject b = new GameObject("B") { tag = "bhTag" };
+        foreach (int d in new[] { 130, 130, 70 }) Hit(e, d);
+        Host.Run(0.6f);
+        Assert.True(b.transform.position.y > 3);
     }
 
     [Fact]
@@ -381,15 +390,20 @@ public class EnemyTests : IDisposable
         Scenes.Begin("BH3");
         Vesper_Behavior v = Boss<Vesper_Behavior>(60, "l1a2", "l1a4", "l1a5", "deathParticle");
         Hit(v, 72);
+        Assert.False(Plays(v, "attackSummon"));
         Host.Run(2.1f);
         Assert.True(On(v, "molCard1") && !On(v, "background") && v.rngLevel == 0);
         Hit(v, 28);
         Assert.True(!On(v, "molCard1") && On(v, "bonusUi") && ScoreManager.score == 2520);
         Hit(v, 67);
         Host.Run(2.1f);
-        Assert.True(On(v, "molCard2") && !On(v, "background"));
+        Assert.True(On(v, "molCard2") && !On(v, "background") && v.rngLevel2 == 0);
         Hit(v, 33);
         Assert.True(!v.gameObject.activeSelf && Count("deathParticle") == 1 && DialogueManager.isActive && ScoreManager.score == 2540 + 2500);
+        Scenes.Begin("BH2");
+        r = Boss<Rewind_Behavior>(60);
+        Host.Run(1.2f); Hit(r, 100); Host.Run(3f);
+        Assert.Equal(0, r.rngLevel);
     }
 
     [Fact]
@@ -408,7 +422,7 @@ public class EnemyTests : IDisposable
             Component b = hits[0] == "E" ? Boss<Etsuko_behavior>(1) : hits[0] == "V" ? Boss<Vesper_Behavior>(1) : (Component)Boss<Rewind_Behavior>(1);
             Host.Frame();
             for (int i = 1; i < hits.Length; i++) Hit(b, int.Parse(hits[i]));
-            Host.Frames(297 - hits.Length);
+            Host.Frames(57 - hits.Length);
             Assert.EndsWith(" 1", State(b));
             Host.Frames(4);
             Assert.Equal(c.Split('|')[1], State(b));

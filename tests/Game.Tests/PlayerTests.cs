@@ -345,6 +345,7 @@ public class PlayerTests
         Assert.Equal((1, 1), (GameManager.doorsOpenPLevel, GameManager.doorsOpentotal));
 
         Hold(KeyCode.RightArrow);
+        Assert.Equal(1, Count("Piercer(Clone)"));
         Host.Press(KeyCode.UpArrow);
         for (int i = 0; i < 6; i++) Fire();
         Assert.Equal(5, Count("Piercer(Clone)"));
