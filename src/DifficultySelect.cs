@@ -13,7 +13,7 @@ public class DifficultySelect : MonoBehaviour
 
     void Update()
     {
-        currentSelected = EventSystem.current.currentSelectedGameObject ?? currentSelected;
+        if (EventSystem.current.currentSelectedGameObject != null) currentSelected = EventSystem.current.currentSelectedGameObject;
 
         if (currentSelected.name == "Easy")
         {
