@@ -72,16 +72,16 @@ public class Movement : MonoBehaviour
     //the same amounts as BH_Movement's hazards
     private int hazardDamage(int hazType)
     {
-        int d = GameManager.difficulty;
+        int difficulty = GameManager.difficulty;
         switch (hazType)
         {
             case 1: return 10;
             case 2: return 100;
-            case 3: return d == 1 ? 35 : d == 2 ? 50 : 100;
-            case 4: return d == 1 ? 20 : d == 2 ? 24 : d == 3 ? 60 : 100;
-            case 5: return d == 1 ? 10 : d == 2 ? 13 : d == 3 ? 30 : 100;
-            case 13: return d == 1 ? 15 : d == 2 || d == 3 ? 65 : 100;
-            case 17: return d == 1 ? 23 : d == 2 || d == 3 ? 37 : 100;
+            case 3: return difficulty == 1 ? 35 : difficulty == 2 ? 50 : 100;
+            case 4: return difficulty == 1 ? 20 : difficulty == 2 ? 24 : difficulty == 3 ? 60 : 100;
+            case 5: return difficulty == 1 ? 10 : difficulty == 2 ? 13 : difficulty == 3 ? 30 : 100;
+            case 13: return difficulty == 1 ? 15 : difficulty == 2 || difficulty == 3 ? 65 : 100;
+            case 17: return difficulty == 1 ? 23 : difficulty == 2 || difficulty == 3 ? 37 : 100;
             default: return 0;
         }
     }
