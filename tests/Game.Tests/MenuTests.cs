@@ -36,7 +36,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J1_Passcode_wrong_code_leaves_the_scene()
+    public void J1_Passcode_wrong_code_keeps_the_scene()
     {
         Scenes.Begin("PASSCODE");
         InputField field = Scenes.Make<InputField>("Passcode");
